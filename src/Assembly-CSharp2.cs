@@ -83,9 +83,67 @@ public enum TUTORIAL_MESSAGE {
 
 
 public enum TUTORIAL_STATE {
-	DISACTIVE,
+	INIT,
 	PREPARE,
 	DOING,
 	FAILD,
 	FINISH
+}
+
+
+public enum CameraState {
+	START_STAY,
+	START_ANIM,
+	START_ANIM_END,
+	FOLLOW,
+	SHAKE,
+	FIX,
+	SHAKE_FOLLOW
+}
+
+
+public enum RoadType {
+	ROAD_LEFT,
+	ROAD_RIGHT
+}
+
+
+public enum ROLE_ACTION {
+	ACTION_TURN_LEFT,
+	ACTION_TURN_RIGHT
+}
+
+
+public enum RoadID {
+	RoadID_Tutorial_01,
+	RoadID_Tutorial_04,
+	RoadID_Tutorial_07,
+	RoadID_Tutorial_10,
+	RoadID_Tutorial_13,
+	RoadID_Tutorial_16,
+	RoadID_Tutorial_19,
+	RoadID_Tutorial_22,
+	RoadID_Tutorial_25
+}
+
+
+public enum Item_Type {
+	Item_DoubleCoins,
+	Item_DoubleSoul,
+	Item_BoostAhead
+}
+
+
+/// <summary>
+/// UIController saves each value as one digit, so every value stays below 10.
+/// </summary>
+public enum DAILY_LOGIN_ITEM_TYPE {
+	Daily_Login_Item_None = 0,
+	Daily_Login_Item_Gold_01 = 1,
+	Daily_Login_Item_Gold_02 = 2,
+	Daily_Login_Item_Gold_03 = 3,
+	Daily_Login_Item_Gold_04 = 4,
+	Daily_Login_Item_01_DoubleCoins = 5,
+	Daily_Login_Item_02_DoubleSoul = 6,
+	Daily_Login_Item_03_Dash = 7
 }

@@ -21,7 +21,7 @@ public class TutorialJump : TutorialBase
 
         m_TeachTipSwipe.renderer.enabled = false;
         m_TeachTipToJump.renderer.enabled = false;
-        // The Nice Job tip is not hidden here, unlike in the other steps.
+        m_NiceJobTip.renderer.enabled = false;
         m_TryAgainTip.renderer.enabled = false;
         m_UpArrow.renderer.enabled = false;
     }

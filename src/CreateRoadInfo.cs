@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CreateRoadInfo {
+	public GameObject m_Obj;
+	public RoadID m_ID;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class PanelManager : MonoBehaviour {
+	public GameObject CurrentPanel;
+}

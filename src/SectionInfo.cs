@@ -1,0 +1,3 @@
+public class SectionInfo {
+	public SectionType m_type;
+}
