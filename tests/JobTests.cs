@@ -299,7 +299,7 @@ public class JobTests {
 		Play.Run("frames 105", "set DailyLogin DailyLoginPlugin.m_continueLoginNumber 3", "send DailyLogin ExchangeDailyItem");
 		Assert.Equal(300, GameUIController.m_pIns.TotalMoney);
 		Assert.Equal("300", Play.Component<UILabel>("MoneyLabel").text);
-		Assert.Equal(1, Array.FindAll(GameUIController.m_pIns.m_ItemNumber, n => n > 0).Length);
+		Assert.Single(GameUIController.m_pIns.m_ItemNumber, n => n > 0);
 		GameObject[] numbers = Array.FindAll(Host.Objects, go => go.name.EndsWith("Number"));
 		Assert.Equal(new[] { "300", "1" }, Array.ConvertAll(numbers, go => go.GetComponent<UILabel>().text));
 		Assert.Equal(numbers[0].transform.position.y - 231.11f, numbers[1].transform.position.y, 3);

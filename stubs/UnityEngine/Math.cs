@@ -157,7 +157,7 @@ namespace UnityEngine {
 		static System.Random m_Random = new System.Random();
 
 		// Both ends can come out.
-		public static float Range(float min, float max) { return min + (float)m_Random.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + m_Random.Next(1000001) / 1000000f * (max - min); }
 
 		// max never comes out.
 		public static int Range(int min, int max) { return max > min ? m_Random.Next(min, max) : min; }
