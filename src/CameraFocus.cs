@@ -64,7 +64,10 @@ public class CameraFocus : MonoBehaviour {
 		}
 		else if (m_State == CameraState.SHAKE_FOLLOW)
 		{
+			// Follows from the last unshaken position, so the shake ends where the follow is now.
+			transform.position = m_StartShakePos;
             Follow();
+			m_StartShakePos = transform.position;
 			Shake(CameraState.FOLLOW);
 		}
     }
@@ -136,8 +139,7 @@ public class CameraFocus : MonoBehaviour {
 	
 	public void StartShake()
 	{
-		// The shake jitters around this position and StopShake returns to it, so any follow
-		// movement made during the shake is dropped at the end.
+		// The shake jitters around this position and StopShake returns to it.
 		m_StartShakePos = transform.position;
 		m_State = CameraState.SHAKE;
 		m_ShakeTimer = 0.4f;

@@ -198,11 +198,11 @@ public class UIController : MonoBehaviour {
 		}
 		else if(id == 6)
 		{
-			GameUIController.m_pIns.AddItem(Item_Type.Item_DoubleSoul, 2);
+			GameUIController.m_pIns.AddItem(Item_Type.Item_DoubleSoul, 1);
 		}
 		else if(id == 7)
 		{
-			GameUIController.m_pIns.AddItem(Item_Type.Item_BoostAhead, 3);
+			GameUIController.m_pIns.AddItem(Item_Type.Item_BoostAhead, 1);
 		}
 	}
 	// For a Daily Need Getting Item Pic
