@@ -120,8 +120,8 @@ public class CameraFocus : MonoBehaviour {
         transform.LookAt(roleTargetPos);
 
         // Following starts only once the runner is more than 8 units ahead on z.
-        float distan = roleTargetPos.z - transform.position.z;
-        if (distan > 8.0f)
+        float distance = roleTargetPos.z - transform.position.z;
+        if (distance > 8.0f)
         {
             // 转动摄像机的摇晃的Obj
             m_ChildObj.transform.localRotation = transform.localRotation;
@@ -177,7 +177,7 @@ public class CameraFocus : MonoBehaviour {
         // 透视摄像机归位
         transform.position = Cam_Init_Pos;
         Camera.main.orthographic = true;
-     	Camera.main.orthographicSize = 5.0f;
+     	Camera.main.orthographicSize = Cam_Orthographic_Size;
 
         // 转回中间
         transform.localRotation = Quaternion.AngleAxis(180, Vector3.up);
@@ -238,7 +238,7 @@ public class CameraFocus : MonoBehaviour {
 		else
 		{
 			// 计算高度即可
-			Vector3 deltaP = new Vector3(desPos.x, transform.position.y, desPos.z);
+			Vector3 followPos = new Vector3(desPos.x, transform.position.y, desPos.z);
 
             // 摄像机高度渐渐变化到指定值
             float targetHeight = GetRoadSectionHeight();
@@ -246,7 +246,7 @@ public class CameraFocus : MonoBehaviour {
 
             if (Mathf.Abs(deltaHeight) < 0.001f)
             {
-                transform.position = new Vector3(deltaP.x, targetHeight, deltaP.z);
+                transform.position = new Vector3(followPos.x, targetHeight, followPos.z);
             }
             else
             {
@@ -258,11 +258,11 @@ public class CameraFocus : MonoBehaviour {
 
                 if (Mathf.Abs(move) > Mathf.Abs(deltaHeight))
                 {
-                    transform.position = new Vector3(deltaP.x, targetHeight, deltaP.z);
+                    transform.position = new Vector3(followPos.x, targetHeight, followPos.z);
                 }
                 else
                 {
-                    transform.position = new Vector3(deltaP.x, deltaP.y + move, deltaP.z);
+                    transform.position = new Vector3(followPos.x, followPos.y + move, followPos.z);
                 }
             }
 		}
