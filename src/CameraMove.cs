@@ -50,10 +50,10 @@ public class CameraMove : MonoBehaviour {
                     degree_y = 90.0f;
                     }
                     
-					Quaternion m_y = Quaternion.AngleAxis(degree_y, Vector3.up);
+					Quaternion turn = Quaternion.AngleAxis(degree_y, Vector3.up);
 					// Turning by ±90 about Y keeps the camera's forward matching the new road
 					// direction.
-					gameObject.transform.localRotation *= m_y;
+					gameObject.transform.localRotation *= turn;
 					
 					Debug.LogWarning("CCCCCCCCCCCCCC   " + SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.transform.position); 
 				}
@@ -70,9 +70,9 @@ public class CameraMove : MonoBehaviour {
 		// Pressing Start puts the camera back at z = -10 while keeping its x and y.
 		if(GUI.Button(new Rect(100, 100, 100, 100), "Start"))
 		{
-			Vector3 mm = gameObject.transform.position;
-			mm.z = -10;
-			gameObject.transform.position = mm;
+			Vector3 pos = gameObject.transform.position;
+			pos.z = -10;
+			gameObject.transform.position = pos;
 		}
 	}
 

@@ -52,22 +52,22 @@ public class CircleMesh : MonoBehaviour {
 
         for (int i = 0; i < SLICE; i++)
         {
-            float _angleTmp = i * SLICE_ANGLE * Mathf.Deg2Rad;
-            float _insideX = 5 * Mathf.Cos(_angleTmp);
-            float _outsideX = 6 * Mathf.Cos(_angleTmp);
-            float _insideY = 5 * Mathf.Sin(_angleTmp);
-            float _outsideY = 6 * Mathf.Sin(_angleTmp);
+            float _edgeAngle = i * SLICE_ANGLE * Mathf.Deg2Rad;
+            float _insideX = 5 * Mathf.Cos(_edgeAngle);
+            float _outsideX = 6 * Mathf.Cos(_edgeAngle);
+            float _insideY = 5 * Mathf.Sin(_edgeAngle);
+            float _outsideY = 6 * Mathf.Sin(_edgeAngle);
             _circleVertices[i * 2] = new Vector3(_outsideX, _outsideY, 0);
             _circleVertices[i * 2 + 1] = new Vector3(_insideX, _insideY, 0);
             _circleColor[i * 2] = Color.white;
             _circleColor[i * 2 + 1] = Color.white;
 
             // When SLICE is 1 this divides by zero, but no triangles are built in that case.
-            float _uvTmp1 = 1.0f / (SLICE - 1);
+            float _uvStep = 1.0f / (SLICE - 1);
             // U runs from 1 at the start of the ring down to 0 at the current end, so the texture
             // stretches over the whole arc.
-            _circleUV[i * 2] = new Vector2(1 - i * _uvTmp1, 1);
-            _circleUV[i * 2 + 1] = new Vector2(1 - i * _uvTmp1, 0);
+            _circleUV[i * 2] = new Vector2(1 - i * _uvStep, 1);
+            _circleUV[i * 2 + 1] = new Vector2(1 - i * _uvStep, 0);
         }
 
         for (int i = 0; i < SLICE - 1; i++)

@@ -106,10 +106,10 @@ public class CoinAnim : MonoBehaviour {
 
 			// 旋转
 			float rotateDelta = FLY_ROTATE_SPEED * Time.deltaTime;
-			Quaternion xc = Quaternion.Euler(rotateDelta, 0.0f, 0.0f);
+			Quaternion spin = Quaternion.Euler(rotateDelta, 0.0f, 0.0f);
 
 			Quaternion curRotation = m_EmitCoinList[i].m_Obj.transform.localRotation;
-			m_EmitCoinList[i].m_Obj.transform.localRotation = curRotation * xc;
+			m_EmitCoinList[i].m_Obj.transform.localRotation = curRotation * spin;
 		}
 
 		for(int i = 0; i < needDelList.Count; i++)
