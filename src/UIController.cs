@@ -31,9 +31,9 @@ public class UIController : MonoBehaviour {
 		if (DailyTime.m_pIns.m_getInternetTimeResult == 1 && GameUIController.m_pIns.m_PanelManager.CurrentPanel.name =="InitPanel"){
             m_temp = 0;
 			//daily 連續數次
-			string[] temp = new string[5];
-			for (int i=0; i<temp.Length; ++i)
-				temp[i] = "DailyItem"+(i+1).ToString();
+			string[] itemKeys = new string[5];
+			for (int i=0; i<itemKeys.Length; ++i)
+				itemKeys[i] = "DailyItem"+(i+1).ToString();
 			
 			
 
@@ -41,9 +41,9 @@ public class UIController : MonoBehaviour {
 			
 			//daily pic 底下五個成功時的資訊
 				m_dailyItemOffset = 132.22f ;
-            // One position per reward slot. The array length must match temp, since both are
+            // One position per reward slot. The array length must match itemKeys, since both are
             // handed to the plugin together.
-            dailyPicFirstPosition = new Vector3[temp.Length];
+            dailyPicFirstPosition = new Vector3[itemKeys.Length];
             dailyPicFirstPosition[0] = new Vector3(54.36038f, 253.776f, -93.95619f);
             dailyPicFirstPosition[1] = new Vector3(-94.08407f, 115.2873f, -93.95619f);
             dailyPicFirstPosition[2] = new Vector3(-49.63963f, -21.37953f, -93.95619f);
@@ -64,7 +64,7 @@ public class UIController : MonoBehaviour {
             "bExchange",
             "ContinueLoginNumber",
 			true,
-            temp,
+            itemKeys,
             dailyPicFirstPosition,
             true,
             m_dailyItemOffset,   //vertical offset 
@@ -90,18 +90,17 @@ public class UIController : MonoBehaviour {
 		int num = 0;
 		for(int i=0; i<str.Length; ++i)
 		{
-			string temp = null;
-			temp = char.ToString(str[i]);
-			if(temp == "-")
+			string id = char.ToString(str[i]);
+			if(id == "-")
 			{
 				// A "-" joins the next character into one negative id, so "-3" parses as -3. A
 				// trailing "-" reads past the end of the string and throws.
-				temp = "-"+str[i+1];
+				id = "-"+str[i+1];
 				++i;
 			}
 			// int.Parse throws on any non-digit character, which aborts the rest of the payout for
 			// that day.
-			num = int.Parse(temp);
+			num = int.Parse(id);
 			GetItemEffect(num);
 		}
 	}
@@ -207,7 +206,6 @@ public class UIController : MonoBehaviour {
 	}
 	// For a Daily Need Getting Item Pic
 	public void Invoke_GetItemPic(string dayAndId) {
-		string minSignal = "-";
 		
 		// The first character is the day index and the rest is a run of picture ids, e.g. "257"
 		// puts Pic_Gold_02 and Pic_Item_03_Dash on day 2. Strings shorter than two characters
@@ -219,7 +217,7 @@ public class UIController : MonoBehaviour {
 			string id = picId.Substring(i,1);
 			if(id == "-")
 			{
-				id = minSignal + picId.Substring(i+1, 1);
+				id = "-" + picId.Substring(i+1, 1);
 				i++;
 			}
 			
