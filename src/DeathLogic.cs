@@ -26,7 +26,7 @@ public class DeathLogic : MonoBehaviour {
 		renderer.enabled = true;
 	}
 
-	public void FnishTutorialHunting()
+	public void FinishTutorialHunting()
 	{
 		renderer.enabled = false;
 	}

@@ -58,7 +58,7 @@ public class TutorialDeath : TutorialBase
     public override void EndTutorial()
     {
         base.EndTutorial();
-        m_DeathLogic.FnishTutorialHunting();
+        m_DeathLogic.FinishTutorialHunting();
         ShowNiceJob();
     }
 
